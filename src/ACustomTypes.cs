@@ -117,3 +117,18 @@ public class StaticMachineConcrete
     public List<CraftingNeededMaterials> NeededItems = new List<CraftingNeededMaterials>();
 
 }
+
+[System.Serializable]
+public class DiagnosticScannerPrice
+{
+}
+
+[System.Serializable]
+public class NeededSkill
+{
+}
+
+[System.Serializable]
+public class CraftingNeededMaterials
+{
+}

@@ -259,4 +259,16 @@ public class WC_VehiclesOnRandomTransporterWindow : WindowController
     }
 
     //***************************************************************
+
+    /// <summary>
+    /// While the window is open, shows the active transporter's time to depart in whole seconds.
+    /// </summary>
+    public void Update()
+    {
+        Transporter ActiveTransporter = VehicleTransporterUIController.Instance.vehicleTransporterController.ActiveTransporter;
+        if (ActiveTransporter != null)
+            txt_VehicleDeparturTimer.text = System.Math.Ceiling(ActiveTransporter.TimeToDepart).ToString("0");
+    }
+
+    //***************************************************************
 }
