@@ -49,6 +49,11 @@ public class WC_VehiclesOnRandomTransporterWindow : WindowController
         base.Awake();
     }
 
+    public void OnDestroy()
+    {
+        GameController.OnVehiclesOnRandomTransporterClicked -= GameController_OnVehiclesOnRandomTransporterClicked;
+        GameController.OnVehicleOnTransporterNotAvailable -= CloseWindow;
+    }
 
 
     //***************************************************************

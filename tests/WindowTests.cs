@@ -70,6 +70,11 @@ public class WindowTests
 
         Assert.False(Open);
         Assert.Null(Text(1, "VehicleTypeID"));
+
+        // Once destroyed, the window no longer answers the click of a scene loaded after it.
+        scene.Window.OnDestroy();
+        Scene.Load().Game.VehiclesOnRandomTransporterClicked();
+        Assert.False(Open);
     }
 
     [Fact]
