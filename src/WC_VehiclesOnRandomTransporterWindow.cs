@@ -119,20 +119,19 @@ public class WC_VehiclesOnRandomTransporterWindow : WindowController
         // The passed values 0, false and true are the same for both random offers. Only the type
         // and colour vary.
         TVehicle_2 = new TransporterVehicle(SV2, 0, false, VehicleColorID, true);
-        StaticVehicle SV = GameController.Instance.getStaticVehicleData(TVehicle_2.VehicleTypeID);
 
-        Vehicle_2.GetComponent<Image>().sprite = SV.getVehicleImage(1);
-        SV.updateVehicleMask(Vehicle_2.transform.Find("VehicleMask").GetComponent<Image>(), TVehicle_2.VehicleColorID, 1);
-        Vehicle_2.transform.Find("VehicleTypeID").GetComponent<Text>().text = "#" + SV.VehicleListID;
+        Vehicle_2.GetComponent<Image>().sprite = SV2.getVehicleImage(1);
+        SV2.updateVehicleMask(Vehicle_2.transform.Find("VehicleMask").GetComponent<Image>(), TVehicle_2.VehicleColorID, 1);
+        Vehicle_2.transform.Find("VehicleTypeID").GetComponent<Text>().text = "#" + SV2.VehicleListID;
 
         Image star21 = Vehicle_2.transform.Find("Star_1").GetComponent<Image>();
         Image star22 = Vehicle_2.transform.Find("Star_2").GetComponent<Image>();
         Image star23 = Vehicle_2.transform.Find("Star_3").GetComponent<Image>();
-        UpdateStars(star21, star22, star23, SV.VehicleParkSlotType);
+        UpdateStars(star21, star22, star23, SV2.VehicleParkSlotType);
 
-        Vehicle_2.transform.Find("NeededEnergy").GetComponent<Text>().text = "" + SV.getVehicleDetachEnergy();
+        Vehicle_2.transform.Find("NeededEnergy").GetComponent<Text>().text = "" + SV2.getVehicleDetachEnergy();
         Vehicle_2.transform.Find("btn_BuyVehicle/txt_VehiclePrice").GetComponent<Text>().text = "$ " + TVehicle_2.getVehiclePrice().ToString("N2");
-        Vehicle_2.transform.Find("btn_BuyVehicle/txt_VehicleName").GetComponent<Text>().text = SV.VehicleModelName;
+        Vehicle_2.transform.Find("btn_BuyVehicle/txt_VehicleName").GetComponent<Text>().text = SV2.VehicleModelName;
         Button btn_buy2 = Vehicle_2.transform.Find("btn_BuyVehicle").GetComponent<Button>();
         btn_buy2.onClick.RemoveAllListeners();
         btn_buy2.onClick.AddListener(
@@ -161,20 +160,19 @@ public class WC_VehiclesOnRandomTransporterWindow : WindowController
         int VehicleColorID1 = Random.Range(0, SV3.VehicleColors.Length);
 
         TVehicle_3 = new TransporterVehicle(SV3, 0, false, VehicleColorID1, true);
-        StaticVehicle SV12 = GameController.Instance.getStaticVehicleData(TVehicle_3.VehicleTypeID);
 
-        Vehicle_3.GetComponent<Image>().sprite = SV12.getVehicleImage(1);
-        SV12.updateVehicleMask(Vehicle_3.transform.Find("VehicleMask").GetComponent<Image>(), TVehicle_3.VehicleColorID, 1);
-        Vehicle_3.transform.Find("VehicleTypeID").GetComponent<Text>().text = "#" + SV12.VehicleListID;
+        Vehicle_3.GetComponent<Image>().sprite = SV3.getVehicleImage(1);
+        SV3.updateVehicleMask(Vehicle_3.transform.Find("VehicleMask").GetComponent<Image>(), TVehicle_3.VehicleColorID, 1);
+        Vehicle_3.transform.Find("VehicleTypeID").GetComponent<Text>().text = "#" + SV3.VehicleListID;
 
         Image star31 = Vehicle_3.transform.Find("Star_1").GetComponent<Image>();
         Image star32 = Vehicle_3.transform.Find("Star_2").GetComponent<Image>();
         Image star33 = Vehicle_3.transform.Find("Star_3").GetComponent<Image>();
-        UpdateStars(star31, star32, star33, SV12.VehicleParkSlotType);
+        UpdateStars(star31, star32, star33, SV3.VehicleParkSlotType);
 
-        Vehicle_3.transform.Find("NeededEnergy").GetComponent<Text>().text = "" + SV12.getVehicleDetachEnergy();
+        Vehicle_3.transform.Find("NeededEnergy").GetComponent<Text>().text = "" + SV3.getVehicleDetachEnergy();
         Vehicle_3.transform.Find("btn_BuyVehicle/txt_VehiclePrice").GetComponent<Text>().text = "$ " + TVehicle_3.getVehiclePrice().ToString("N2");
-        Vehicle_3.transform.Find("btn_BuyVehicle/txt_VehicleName").GetComponent<Text>().text = SV12.VehicleModelName;
+        Vehicle_3.transform.Find("btn_BuyVehicle/txt_VehicleName").GetComponent<Text>().text = SV3.VehicleModelName;
         Button btn_buy3 = Vehicle_3.transform.Find("btn_BuyVehicle").GetComponent<Button>();
         btn_buy3.onClick.RemoveAllListeners();
         btn_buy3.onClick.AddListener(
