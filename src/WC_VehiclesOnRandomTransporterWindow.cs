@@ -98,27 +98,27 @@ public class WC_VehiclesOnRandomTransporterWindow : WindowController
             );
 
         //******************************************************
-        int PST = 0;
+        int PST2 = 0;
         // The slot type prefers 2 over 1 and stays 0 when the company has neither free, so the
         // pick depends on current free slots.
         if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(2) > 0)
         {
-            PST = 2;
+            PST2 = 2;
         }
         else if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(1) > 0)
         {
-            PST = 1;
+            PST2 = 1;
         }
 
-        int VehicleListID2 = GameSettings.getVehicleListID(GameController.Instance.SelectedCompany.CompanyPoints, PST);
+        int VehicleListID2 = GameSettings.getVehicleListID(GameController.Instance.SelectedCompany.CompanyPoints, PST2);
         StaticVehicle SV2 = GameController.Instance.getStaticVehicleData(VehicleListID2);
         // The integer overload of Random.Range excludes the maximum, so the index runs from 0 to
         // Length - 1.
-        int VehicleColorID = Random.Range(0, SV2.VehicleColors.Length);
+        int VehicleColorID2 = Random.Range(0, SV2.VehicleColors.Length);
 
         // The passed values 0, false and true are the same for both random offers. Only the type
         // and colour vary.
-        TVehicle_2 = new TransporterVehicle(SV2, 0, false, VehicleColorID, true);
+        TVehicle_2 = new TransporterVehicle(SV2, 0, false, VehicleColorID2, true);
 
         Vehicle_2.GetComponent<Image>().sprite = SV2.getVehicleImage(1);
         SV2.updateVehicleMask(Vehicle_2.transform.Find("VehicleMask").GetComponent<Image>(), TVehicle_2.VehicleColorID, 1);
@@ -143,23 +143,23 @@ public class WC_VehiclesOnRandomTransporterWindow : WindowController
             );
 
         //******************************************************
-        int PST1 = 0;
+        int PST3 = 0;
         // Same selection as for the second vehicle. The two random offers may therefore come out
         // identical.
         if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(2) > 0)
         {
-            PST1 = 2;
+            PST3 = 2;
         }
         else if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(1) > 0)
         {
-            PST1 = 1;
+            PST3 = 1;
         }
 
-        int VehicleListID3 = GameSettings.getVehicleListID(GameController.Instance.SelectedCompany.CompanyPoints, PST1);
+        int VehicleListID3 = GameSettings.getVehicleListID(GameController.Instance.SelectedCompany.CompanyPoints, PST3);
         StaticVehicle SV3 = GameController.Instance.getStaticVehicleData(VehicleListID3);
-        int VehicleColorID1 = Random.Range(0, SV3.VehicleColors.Length);
+        int VehicleColorID3 = Random.Range(0, SV3.VehicleColors.Length);
 
-        TVehicle_3 = new TransporterVehicle(SV3, 0, false, VehicleColorID1, true);
+        TVehicle_3 = new TransporterVehicle(SV3, 0, false, VehicleColorID3, true);
 
         Vehicle_3.GetComponent<Image>().sprite = SV3.getVehicleImage(1);
         SV3.updateVehicleMask(Vehicle_3.transform.Find("VehicleMask").GetComponent<Image>(), TVehicle_3.VehicleColorID, 1);
