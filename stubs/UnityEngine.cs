@@ -102,9 +102,6 @@ namespace UnityEngine
     {
         private static readonly System.Random random = new System.Random();
 
-        /// <summary>
-        /// The maximum is excluded.
-        /// </summary>
         public static int Range(int min, int max)
         {
             return random.Next(min, max);
@@ -151,9 +148,6 @@ namespace UnityEngine.UI
                 listeners.Clear();
             }
 
-            /// <summary>
-            /// Calls the listeners in the order they were added.
-            /// </summary>
             public void Invoke()
             {
                 foreach (System.Action listener in listeners.ToArray())
