@@ -11,10 +11,10 @@ public class Company
     public int[] ParkSlots = new int[4];
     public List<TransporterVehicle> Vehicles = new List<TransporterVehicle>();
 
-    public int getFreeParkSlotCount(int ParkSlotType)
+    public int getFreeParkSlotCount(StaticVehicle.ParkSlotTypes ParkSlotType)
     {
         int Parked = Vehicles.FindAll(V =>
-            (int)GameController.Instance.getStaticVehicleData(V.VehicleTypeID).VehicleParkSlotType == ParkSlotType).Count;
-        return ParkSlots[ParkSlotType] - Parked;
+            GameController.Instance.getStaticVehicleData(V.VehicleTypeID).VehicleParkSlotType == ParkSlotType).Count;
+        return ParkSlots[(int)ParkSlotType] - Parked;
     }
 }

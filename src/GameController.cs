@@ -46,7 +46,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void BuyVehicleOnRandomTransporter(TransporterVehicle Vehicle)
     {
-        int PST = (int)getStaticVehicleData(Vehicle.VehicleTypeID).VehicleParkSlotType;
+        StaticVehicle.ParkSlotTypes PST = getStaticVehicleData(Vehicle.VehicleTypeID).VehicleParkSlotType;
         if (Money < Vehicle.getVehiclePrice() || SelectedCompany.getFreeParkSlotCount(PST) <= 0)
             return;
 

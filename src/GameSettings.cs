@@ -9,10 +9,10 @@ public static class GameSettings
     /// <summary>
     /// A random vehicle of the park slot type among those the company's points have unlocked.
     /// </summary>
-    public static int getVehicleListID(int CompanyPoints, int ParkSlotType)
+    public static int getVehicleListID(int CompanyPoints, StaticVehicle.ParkSlotTypes ParkSlotType)
     {
         List<StaticVehicle> Unlocked = GameController.Instance.StaticVehicleList.FindAll(
-            SV => (int)SV.VehicleParkSlotType == ParkSlotType && SV.NeededPoints <= CompanyPoints);
+            SV => SV.VehicleParkSlotType == ParkSlotType && SV.NeededPoints <= CompanyPoints);
         return Unlocked[Random.Range(0, Unlocked.Count)].VehicleListID;
     }
 }

@@ -98,16 +98,16 @@ public class WC_VehiclesOnRandomTransporterWindow : WindowController
             );
 
         //******************************************************
-        int PST2 = 0;
-        // The slot type prefers 2 over 1 and stays 0 when the company has neither free, so the
+        StaticVehicle.ParkSlotTypes PST2 = StaticVehicle.ParkSlotTypes.CAR_PARKSLOT;
+        // The slot type prefers truck over tractor and stays car when neither is free, so the
         // pick depends on current free slots.
-        if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(2) > 0)
+        if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(StaticVehicle.ParkSlotTypes.TRUCK_PARKSLOT) > 0)
         {
-            PST2 = 2;
+            PST2 = StaticVehicle.ParkSlotTypes.TRUCK_PARKSLOT;
         }
-        else if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(1) > 0)
+        else if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(StaticVehicle.ParkSlotTypes.TRACTOR_PARKSLOT) > 0)
         {
-            PST2 = 1;
+            PST2 = StaticVehicle.ParkSlotTypes.TRACTOR_PARKSLOT;
         }
 
         int VehicleListID2 = GameSettings.getVehicleListID(GameController.Instance.SelectedCompany.CompanyPoints, PST2);
@@ -143,16 +143,16 @@ public class WC_VehiclesOnRandomTransporterWindow : WindowController
             );
 
         //******************************************************
-        int PST3 = 0;
+        StaticVehicle.ParkSlotTypes PST3 = StaticVehicle.ParkSlotTypes.CAR_PARKSLOT;
         // Same selection as for the second vehicle. The two random offers may therefore come out
         // identical.
-        if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(2) > 0)
+        if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(StaticVehicle.ParkSlotTypes.TRUCK_PARKSLOT) > 0)
         {
-            PST3 = 2;
+            PST3 = StaticVehicle.ParkSlotTypes.TRUCK_PARKSLOT;
         }
-        else if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(1) > 0)
+        else if (GameController.Instance.SelectedCompany.getFreeParkSlotCount(StaticVehicle.ParkSlotTypes.TRACTOR_PARKSLOT) > 0)
         {
-            PST3 = 1;
+            PST3 = StaticVehicle.ParkSlotTypes.TRACTOR_PARKSLOT;
         }
 
         int VehicleListID3 = GameSettings.getVehicleListID(GameController.Instance.SelectedCompany.CompanyPoints, PST3);

@@ -163,7 +163,7 @@ public class WindowTests
             // Card 2 offers the preferred type, so buying it fills the one slot of that type.
             Click();
             Buy(2);
-            Assert.Equal(0, scene.Game.SelectedCompany.getFreeParkSlotCount((int)PST + 1));
+            Assert.Equal(0, scene.Game.SelectedCompany.getFreeParkSlotCount(PST + 1));
             Controller_RandomTransporter.Instance.AvailableVehicles = 3;
             Click();
             Assert.Equal(PST, Shown(2).VehicleParkSlotType);
@@ -209,7 +209,7 @@ public class WindowTests
         HashSet<int> Picked = new HashSet<int>();
         for (int i = 0; i < 200; i++)
         {
-            Picked.Add(GameSettings.getVehicleListID(100, (int)StaticVehicle.ParkSlotTypes.TRUCK_PARKSLOT));
+            Picked.Add(GameSettings.getVehicleListID(100, StaticVehicle.ParkSlotTypes.TRUCK_PARKSLOT));
         }
 
         // The scene's trucks 3 and 4 need 0 and 50 points; truck 5 needs 500.
